@@ -67,8 +67,30 @@ public class CarCheckpoint : MonoBehaviour
 		  }
 		 else
 		 {
-   		   Wrong_direction.active=false;
+   		   Wrong_direction.active=true;
  		 }
+	}
+	
+	/// <summary>
+	/// Passing the target fades it, counts it and highlights the next one; after the last one a
+	/// new lap starts at the first. Any other trigger changes nothing.
+	/// </summary>
+	public virtual void OnTriggerEnter(Collider other){
+		if(other.transform!=checkPointArray[currentCheckpoint]){
+			return;
+		}
+		Color color=checkPointArray[currentCheckpoint].renderer.material.color;
+		color.a=0.2f;
+		checkPointArray[currentCheckpoint].renderer.material.color=color;
+		ch_checkpoints++;
+		currentCheckpoint++;
+		if(currentCheckpoint==checkPointArray.Length){
+			currentCheckpoint=0;
+			currentLap++;
+		}
+		color=checkPointArray[currentCheckpoint].renderer.material.color;
+		color.a=0.8f;
+		checkPointArray[currentCheckpoint].renderer.material.color=color;
 	}
 
 

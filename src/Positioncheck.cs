@@ -20,8 +20,8 @@ public class Positioncheck : MonoBehaviour
 	
 	public virtual void Start(){
 	
-	// This overwrites the saved lap count with 1 every time the scene starts.
-	PlayerPrefs.SetInt("total_laps",1);
+	// The lap count chosen in the settings, 1 when it was never saved.
+	PlayerPrefs.SetInt("total_laps",PlayerPrefs.GetInt("total_laps_1",1));
 		total_laps=PlayerPrefs.GetInt("total_laps");
 	
 	
@@ -30,6 +30,14 @@ public class Positioncheck : MonoBehaviour
 	public virtual void Update (){
 	if(startsetting.is_game_start==false){
 			rigidbody.Sleep();
+	}else{
+		check_positon();
+		// The race ends once the chosen laps are done: the player's time is saved and the results shown.
+		if(CarCheckpoint.currentLap>=total_laps && PlayerCa.is_gameover==false){
+			PlayerCa.is_gameover=true;
+			PlayerPrefs.SetInt("timers_player",(int)PlayerCa.Timer);
+			setscore();
+		}
 	}
 	
 	

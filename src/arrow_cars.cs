@@ -158,6 +158,7 @@ public class arrow_cars : MonoBehaviour
 		// A car counts as owned when the PlayerPrefs key shop_type + index equals 1.
 		if(PlayerPrefs.GetInt(shop_type+portion_no)==1)
 			{
+				PlayerPrefs.SetInt("currentcar",portion_no);
 				lock_g.active=false;
 				
 				
