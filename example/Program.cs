@@ -242,7 +242,6 @@ public class Scene
 			if(texture!=null) lines.Add(g.name+": "+texture.texture.name+(g.active?"":" (hidden)"));
 		}
 		lines.Add("shown: "+string.Join(" ", objects.Where(g=>g.active && !g.GetComponent<GUIText>() && !g.GetComponent<GUITexture>()).Select(g=>g.name)));
-		lines.Add("hidden: "+string.Join(" ", objects.Where(g=>!g.active).Select(g=>g.name)));
 		GameObject player=Find("player");
 		if(player!=null){
 			PlayerCa car=player.GetComponent<PlayerCa>();
