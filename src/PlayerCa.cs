@@ -54,9 +54,9 @@ public class PlayerCa : MonoBehaviour
 		
 		// Lowering the rigidbody's centre of mass to y = -1.5 keeps the car from rolling over in
 		// turns.
-		Vector3 Sidewaysfrictionh=rigidbody.centerOfMass;
-		Sidewaysfrictionh.y = -1.5f ;
-		rigidbody.centerOfMass = Sidewaysfrictionh;
+		Vector3 centreOfMass=rigidbody.centerOfMass;
+		centreOfMass.y = -1.5f ;
+		rigidbody.centerOfMass = centreOfMass;
 	// Tilt sensitivity maps the saved 0–100 "accelrometer" setting onto 10–30; for example a
 	// setting of 50 gives 10 + 1000/100 = 20, using integer division.
 	AccelerateVal=10+(20*PlayerPrefs.GetInt("accelrometer")/100);
@@ -241,18 +241,18 @@ public class PlayerCa : MonoBehaviour
 
 
 	    if (EngineRPM <= MinEngineRPM) {
-	        int AppropriateGearr = CurrentGear;
+	        int AppropriateGear = CurrentGear;
 
 	        for (int j = GearRatio.Length-1; j >= 0; j --)
 	        {
 	            if (FrontLeftWheel.rpm * GearRatio[j] > MinEngineRPM) 
 	            {
-	                AppropriateGearr= j;
+	                AppropriateGear= j;
 	                break;
 	            }
 	        }
 	   
-	      CurrentGear = AppropriateGearr;
+	      CurrentGear = AppropriateGear;
 	    }
 	  }
 	  
