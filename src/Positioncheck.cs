@@ -143,9 +143,9 @@ public class Positioncheck : MonoBehaviour
 		  }
 		  
 		 // The prize for the player's place is added to the stored running total.
-		 int double_total_doller=PlayerPrefs.GetInt("total_doller");
-		 double_total_doller=double_total_doller+doller[position_holder-1];
-		PlayerPrefs.SetInt("total_doller",double_total_doller);
+		 int total_doller=PlayerPrefs.GetInt("total_doller");
+		 total_doller=total_doller+doller[position_holder-1];
+		PlayerPrefs.SetInt("total_doller",total_doller);
 		
 	
 		  for(int l=0;l<5;l++){ 
