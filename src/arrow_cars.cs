@@ -150,9 +150,7 @@ public class arrow_cars : MonoBehaviour
 			}
 	
 		PlayerPrefs.SetInt("finalcar",portion_no);
-				int abc;
-				abc=PlayerPrefs.GetInt("finalcar");
-				Debug.Log("abc   ="+abc);
+				Debug.Log("finalcar   ="+PlayerPrefs.GetInt("finalcar"));
 			
 		
 		// A car counts as owned when the PlayerPrefs key shop_type + index equals 1.
