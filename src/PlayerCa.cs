@@ -34,7 +34,7 @@ public class PlayerCa : MonoBehaviour
 	public GUIText  guit_speed ;
 	public GUIText  guit_Tab ;
 	int  seconds ;
-	int  minte ;
+	int  minutes ;
 	
 	
 	public static float Timer;
@@ -99,10 +99,10 @@ public class PlayerCa : MonoBehaviour
 		Timer += Time.deltaTime;
 			Total_timer =(int)(Total_times-Timer);
 		seconds= (int)(Timer %60);
-		minte =(int)(Timer/60);
+		minutes =(int)(Timer/60);
 		
 		// For example, a Timer of 135.4 s shows as "02:15".
-		str_time=string.Format("{0:00}:{1:00}", minte, seconds);
+		str_time=string.Format("{0:00}:{1:00}", minutes, seconds);
 		
 		guit_Time.text="Time         : " +str_time;
 		
