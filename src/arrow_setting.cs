@@ -13,7 +13,7 @@ public class arrow_setting : MonoBehaviour
 	
 	public static int no_difficulty=0;
 	
-	private object total_laps;
+	private int total_laps;
 	private string[] string_difficulty={"Normal","Medium","Difficult"};
 	private int abc;
 	 public GUIText text_laps;
